@@ -414,6 +414,10 @@ namespace Library
             this.myCAD1.PageWidth = 106;
             this.myCAD1.Size = new System.Drawing.Size(400, 400);
             this.myCAD1.TabIndex = 0;
+            this.myCAD1.Click += new System.EventHandler(this.myCAD1_Click);
+            this.myCAD1.ShapeAdded += new Codeidea.UltraGraphics.ShapeAddedEventHandler(this.myCAD1_ShapeAdded);
+            this.myCAD1.ShapeSelected += new Codeidea.UltraGraphics.ShapeSelectedEventHandler(this.myCAD1_ShapeSelected);
+            this.myCAD1.DrawTypeToSelecting += new Codeidea.UltraGraphics.DrawTypeToSelectingEventHandler(this.myCAD1_DrawTypeToSelecting);
             // 
             // statusBar1
             // 
@@ -1200,7 +1204,7 @@ namespace Library
             this.checkFlipHorizontal.Name = "checkFlipHorizontal";
             this.checkFlipHorizontal.Size = new System.Drawing.Size(112, 24);
             this.checkFlipHorizontal.TabIndex = 31;
-            this.checkFlipHorizontal.Text = "FileHorizontal";
+            this.checkFlipHorizontal.Text = "FlipHorizontal";
             this.checkFlipHorizontal.Click += new System.EventHandler(this.checkFlipHorizontal_Click);
             // 
             // checkCaptionShow
@@ -1733,9 +1737,8 @@ namespace Library
         private void LoadFile()
         {
             listLibrary.Items.Clear();
-            // LoadFile always reads openFileDialog1.FileName, not currentLibraryName. The image
-            // picker in myCAD1_ShapeAdded uses the same dialog, so that path is whatever file was
-            // chosen last in either place.
+            // LoadFile reads openFileDialog1.FileName: the file chosen in File > Open, or the
+            // library that Rename and Delete have just saved, which they put there.
             if(myLibrary.LoadFromFile(this.openFileDialog1.FileName)==true)
             {
                 // A successful load is written straight back to the same path after
@@ -2017,7 +2020,7 @@ namespace Library
                 InputForm inputForm=new InputForm();
                 inputForm.textBox1.Text=currentShapeName;
                 inputForm.ShowDialog();
-                if(inputForm.textBox1.Tag==(object)1) return;
+                if(1.Equals(inputForm.textBox1.Tag)) return;
                                    		
                 currentShapeName=inputForm.textBox1.Text;
                 // For an existing name, Yes replaces that entry. No leaves the library entry
@@ -2343,6 +2346,7 @@ namespace Library
                             // The library is saved to currentLibraryName and then reloaded through
                             // LoadFile, which rebuilds the list and clears the canvas.
                             myLibrary.SaveToFile(currentLibraryName);
+                            openFileDialog1.FileName=currentLibraryName;
                             LoadFile();
                             MessageBox.Show("Rename ok!","Library",MessageBoxButtons.OK,MessageBoxIcon.Information);
                         }
@@ -2359,6 +2363,7 @@ namespace Library
                 // rebuilt by LoadFile.
                 myLibrary.DeleteShape(tempItem.Text, myLibrary.Encoding);
                 myLibrary.SaveToFile(currentLibraryName);
+                openFileDialog1.FileName=currentLibraryName;
                 LoadFile();
             }
         }
