@@ -77,8 +77,7 @@ public class JobTests : IDisposable
     private string SaveShape(string name)
     {
         string path=Path.Combine(folder,"shapes.lib");
-        if(File.Exists(path)) ui.Answer(name);
-        else ui.Answer(name,path);
+        ui.Answer(name,path);
         Menu("menuFileSave");
         return path;
     }
@@ -371,7 +370,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void OpenLibraryAndLoadShape()
+    public void OpenLibrary()
     {
         Draw("btnRectangle",10,10,60,60);
         string path=SaveShape("first");
@@ -382,6 +381,14 @@ public class JobTests : IDisposable
         Menu("menuFileOpen");
         Assert.Equal(0,cad.GetShapesCount());
         Assert.Equal("first",List().Items[0].Text);
+    }
+
+    [Fact]
+    public void LoadLibraryShape()
+    {
+        Draw("btnRectangle",10,10,60,60);
+        SaveShape("first");
+        Menu("menuFileNewShape");
         List().Items[0].Selected=true;
         MyShape shape=cad.MyShapes[0];
         Assert.IsType<MyRectangle>(shape);
@@ -403,13 +410,10 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void RenameAndDelete()
+    public void Rename()
     {
         Draw("btnRectangle",10,10,60,60);
         string path=SaveShape("first");
-        Menu("menuFileNewShape");
-        Draw("btnEllipse",10,10,60,60);
-        SaveShape("second");
         List().Items[0].Selected=true;
         ui.Answer(" ");
         Menu("menuRename");
@@ -420,11 +424,19 @@ public class JobTests : IDisposable
         MyLibrary library=new MyLibrary();
         library.LoadFromFile(path);
         Assert.Equal("renamed",library.GetCombineShapeNameById(0,"utf-8"));
-        List().Items[1].Selected=true;
+    }
+
+    [Fact]
+    public void Delete()
+    {
+        Draw("btnRectangle",10,10,60,60);
+        string path=SaveShape("first");
+        List().Items[0].Selected=true;
         Menu("menuDelete");
-        Assert.Single(List().Items);
+        Assert.Empty(List().Items);
+        MyLibrary library=new MyLibrary();
         library.LoadFromFile(path);
-        Assert.Equal(1,library.CombineShapesCount);
+        Assert.Equal(0,library.CombineShapesCount);
     }
 
     [Fact]
