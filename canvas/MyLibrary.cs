@@ -14,7 +14,7 @@ namespace Codeidea.UltraGraphics
         /// <summary>
         /// The file format version this library writes after UpdateToCurrent.
         /// </summary>
-        public const int CurrentVersion=1;
+        private const int CurrentVersion=1;
         private const string Signature="Shape library";
 
         private class MyLibraryEntry

@@ -269,11 +269,6 @@ namespace Codeidea.UltraGraphics
     {
         private MyShape[] members=new MyShape[0];
 
-        public MyShape[] GetMembers()
-        {
-            return members;
-        }
-
         public void SetMembers(MyShape[] shapes)
         {
             Rectangle area=GetShapesRectangle(shapes);

@@ -57,7 +57,6 @@ public class ShapeTests
             Assert.Equal(Written(shape),Written(copy));
         }
         Assert.Equal(Color.Red.ToArgb(),((MyImage)image.Clone()).Bitmap.GetPixel(1,0).ToArgb());
-        Assert.Equal(2,((MyGroup)group.Clone()).GetMembers().Length);
     }
 
     [Fact]
