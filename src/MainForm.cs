@@ -1331,12 +1331,12 @@ namespace Library
             // 
             this.comboPenDash.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboPenDash.Items.AddRange(new object[] {
-															  "Custom",
+															  "Solid",
 															  "Dash",
 															  "DashDot",
 															  "DashDotDot",
 															  "Dot",
-															  "Solid"});
+															  "Custom"});
             this.comboPenDash.Location = new System.Drawing.Point(56, 88);
             this.comboPenDash.Name = "comboPenDash";
             this.comboPenDash.Size = new System.Drawing.Size(72, 23);

@@ -180,6 +180,7 @@ public class JobTests : IDisposable
     public void EditProperties()
     {
         MyShape shape=Draw("btnRectangle",10,10,60,60);
+        Assert.Equal("Solid",((ComboBox)Get("comboPenDash")).SelectedItem);
         Menu("menuWindowProperty");
         ((NumericUpDown)Get("numericPenWidth")).Value=5;
         ((ComboBox)Get("comboPenDash")).SelectedIndex=1;
