@@ -1820,6 +1820,7 @@ namespace Library
                 // Later shape saves and list edits write to the path chosen here.
                 myLibrary.SaveToFile(saveFileDialog1.FileName);
                 currentLibraryName=saveFileDialog1.FileName;
+                isOldLibrary=true;
                 DisplayStatus();	
             }
 
@@ -2020,9 +2021,14 @@ namespace Library
                 InputForm inputForm=new InputForm();
                 inputForm.textBox1.Text=currentShapeName;
                 inputForm.ShowDialog();
-                if(1.Equals(inputForm.textBox1.Tag)) return;
+                if(1.Equals(inputForm.textBox1.Tag))
+                {
+                    inputForm.Dispose();
+                    return;
+                }
                                    		
                 currentShapeName=inputForm.textBox1.Text;
+                inputForm.Dispose();
                 // For an existing name, Yes replaces that entry. No leaves the library entry
                 // untouched and still goes on to write the library file. Cancel returns before any
                 // file is written.
@@ -2233,7 +2239,7 @@ namespace Library
             // bitmap. This also changes openFileDialog1's filter and FileName.
             if(e.WorkingShape is MyImage)
             {
-                openFileDialog1.InitialDirectory=Application.ExecutablePath;
+                openFileDialog1.InitialDirectory=Application.StartupPath;
                 openFileDialog1.Filter="BMP(*.bmp)|*.bmp|JPEG(*.jpg;*.jpe;*.jpeg)|*.jpg;*.jpe;*.jpeg|All files(*.*)|*.*";
                 if(openFileDialog1.ShowDialog()==DialogResult.OK)
                 {
@@ -2352,6 +2358,7 @@ namespace Library
                         }
                     }
                 }
+                renameForm.Dispose();
             }	
         }
 
