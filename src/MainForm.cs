@@ -1675,8 +1675,7 @@ namespace Library
             // desiredSize) elements. For example, growing 3 to 5 leaves the last two at their
             // default (null for reference types), and a size of 0 gives an empty array.
             Type elementType = origArray.GetType().GetElementType();
-            Type typeToUse = elementType;
-            Array newArray = Array.CreateInstance(typeToUse, desiredSize);
+            Array newArray = Array.CreateInstance(elementType, desiredSize);
             Array.Copy(origArray, newArray, Math.Min(origArray.Length, desiredSize));
             return newArray;
         }
@@ -2553,7 +2552,7 @@ namespace Library
             // before doubling, so the final width can pass 5000.
             if(myCAD1.Width<5000)
             {
-                myCAD1.Zoom=(double)myCAD1.Zoom*2;
+                myCAD1.Zoom=myCAD1.Zoom*2;
                 AdjustCanvas();
             }
         }
