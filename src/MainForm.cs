@@ -1684,14 +1684,13 @@ namespace Library
         private void DrawListView(string encoding)
         {
             // Thumbnails and list items are added in the same shape order, so image index i in
-            // imageLibrary belongs to item i. The 16 passed as the thumbnail size matches
-            // imageLibrary.ImageSize of 16x16.
+            // imageLibrary belongs to item i.
             imageLibrary.Images.Clear();
             for(int i=0;i<myLibrary.CombineShapesCount;i++)
             {
                 string shapeName=myLibrary.GetCombineShapeNameById(i, encoding);
                 Bitmap tempBitmap=new Bitmap(1,1);
-                myLibrary.GetCombineShapeImage(shapeName,16,ref tempBitmap,this.listLibrary.BackColor, encoding);
+                myLibrary.GetCombineShapeImage(shapeName,imageLibrary.ImageSize.Width,ref tempBitmap,this.listLibrary.BackColor, encoding);
                 imageLibrary.Images.Add(tempBitmap);
                 tempBitmap.Dispose();
             }
