@@ -720,6 +720,7 @@ namespace Codeidea.UltraGraphics
         /// A click with Select or RotateSelect: the shape under the pointer is selected, with Ctrl
         /// added or taken out; on empty canvas the selection is cleared and a selecting rectangle
         /// starts. A press on a selected shape starts moving, or with RotateSelect turning.
+        /// ShapeSelected names the first selected shape, the one that the Property page edits.
         /// </summary>
         private void SelectAt(PointF point)
         {
@@ -747,7 +748,7 @@ namespace Codeidea.UltraGraphics
                     movedOffset=PointF.Empty;
                 }
             }
-            OnShapeSelected(shape);
+            OnShapeSelected(GetSelectedShape());
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
@@ -798,8 +799,8 @@ namespace Codeidea.UltraGraphics
                         selectedShapes.Add(shape);
                 if(selectedShapes.Count>0) OnShapeSelected(GetSelectedShape());
             }
-            // The Property page shows the angle that the turn left.
-            if(rotatingShape!=null) OnShapeSelected(rotatingShape);
+            // The Property page shows the first selected shape again, with the angle a turn left.
+            if(rotatingShape!=null) OnShapeSelected(GetSelectedShape());
             isSelectingArea=false;
             isMoving=false;
             rotatingShape=null;

@@ -140,11 +140,13 @@ public class JobTests : IDisposable
     {
         MyShape first=Draw("btnRectangle",10,10,50,50);
         MyShape second=Draw("btnRectangle",100,10,150,50);
+        ((NumericUpDown)Get("numericPenWidth")).Value=3;
         Ui.Click(cad,10,30);
         Ui.SetControlKey(true);
         Ui.Click(cad,100,30);
         Ui.SetControlKey(false);
         Assert.Equal(2,cad.GetSelectedShapesCount());
+        Assert.Equal(1,first.Pen.Width);
         Ui.Drag(cad,10,30,20,50);
         Assert.Equal(new PointF(20,30),first.ThePoints[0]);
         Assert.Equal(new PointF(110,30),second.ThePoints[0]);
