@@ -799,7 +799,7 @@ namespace Codeidea.UltraGraphics
                         selectedShapes.Add(shape);
                 if(selectedShapes.Count>0) OnShapeSelected(GetSelectedShape());
             }
-            // The Property page shows the first selected shape again, with the angle a turn left.
+            // The Property page shows the first selected shape again, with its new angle if it was the one turned.
             if(rotatingShape!=null) OnShapeSelected(GetSelectedShape());
             isSelectingArea=false;
             isMoving=false;
